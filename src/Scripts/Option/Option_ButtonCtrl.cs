@@ -447,7 +447,7 @@ public class Option_ButtonCtrl : MonoBehaviour
                         switch (menun[0])
                         {
                             case 0://メインメニュー
-                                if (cursor < 6)
+                                if (cursor < menui.Length)
                                 {
                                     if (menui[cursor] == 0) soundM.sePlay(3, 0.375f * Title_ButtonCtrl.sevol);
                                     else soundM.sePlay(1, 0.375f * Title_ButtonCtrl.sevol);
