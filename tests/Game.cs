@@ -66,5 +66,6 @@ public class Game : IDisposable
 	{
 		Engine.Out = Console.Out;
 		File.Delete(PrefsFile);
+		Assert.DoesNotContain("exception ", Log);
 	}
 }

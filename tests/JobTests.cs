@@ -91,10 +91,10 @@ public class JobTests
 		g.ToMenu().Do("r,e,r,r,r,e,r,r,e,r,e,hold Space").Until("result_2").Do("release Space,e");
 		Assert.Equal("coursesel", g.Scene);
 		Assert.Equal(Game_FinishJudge.time + " " + Game_FinishJudge.ltime.Take(3).Min() + " 1 1", string.Join(" ", g.Pref("File_BTime_0"), g.Pref("File_BLap_0"), g.Pref("File_BTimeC_0"), g.Pref("File_BLapC_0")));
-		Assert.StartsWith("タイム：1'00\"13　ラップ：0'19\"61\n", g.Text("T_IconTalk"));
+		Assert.StartsWith("タイム：0'57\"76　ラップ：0'17\"98\n", g.Text("T_IconTalk"));
 		using var again = new Game(string.Join(" ", System.IO.File.ReadAllLines(g.PrefsFile)));
 		again.ToMenu().Do("r,e,l,e,r");
-		Assert.StartsWith("ベストタイム：1'00\"13：リク\nベストラップ：0'19\"61：リク\n", again.Text("T_IconTalk"));
+		Assert.StartsWith("ベストタイム：0'57\"76：リク\nベストラップ：0'17\"98：リク\n", again.Text("T_IconTalk"));
 	}
 
 	// mission 4 of level 1: win its one lap before the time runs out

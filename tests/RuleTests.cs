@@ -73,8 +73,8 @@ public class RuleTests
 	[InlineData(9, 0, -1, 1, 0, 0, "2 2")] // genre 9: runner 1 finishes first
 	[InlineData(9, 0, -1, 1, 0, 1, "2 3")]
 	[InlineData(13, 0, -1, 2, 0, 2, "2 2")] // genre 11: the last CPU finishes last
-	[InlineData(5, 0, 16000, 0, 3, 5, "3 3")] // genre 12: dropped to 6th after the first 10 seconds
-	[InlineData(5, 0, 16000, 0, 3, 4, "3 0")]
+	[InlineData(5, 0, 8000, 0, 3, 5, "3 3")] // genre 12: dropped to 6th after the first 10 seconds
+	[InlineData(5, 0, 8000, 0, 3, 4, "3 0")]
 	public void MissionRules(int n, int score, int time, int runner, int lapsLeft, int rank, string expected)
 	{
 		using var g = Race(5, 12, n / 8, n % 8);

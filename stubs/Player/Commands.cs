@@ -100,6 +100,7 @@ public static class Commands
 			Engine.Out.WriteLine(go.name
 				+ (go.name.StartsWith("T_") ? " text=\"" + go.GetComponent<Text>().text.Replace("\n", "\\n") + "\"" : "")
 				+ (sr != null ? " sprite=" + (sr.sprite != null ? sr.sprite.name : "-") : "")
+				+ (sr != null && (sr.size.x != 0 || sr.size.y != 0) ? string.Format(CultureInfo.InvariantCulture, " size=({0:0.##},{1:0.##})", sr.size.x, sr.size.y) : "")
 				+ (r != null ? " enabled=" + r.enabled : "")
 				+ string.Format(CultureInfo.InvariantCulture, " pos=({0:0.##},{1:0.##},{2:0.##})", p.x, p.y, p.z));
 		}

@@ -35,7 +35,9 @@ namespace UnityEngine
                     mi = t.GetMethod(n, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 methods[k] = mi;
             }
-            mi?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
+            // Unity は例外をログに出して次のフレームへ進む
+            try { mi?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null); }
+            catch (Exception e) { Engine.Out.WriteLine("exception " + e.GetType().Name + ": " + e.Message + " in " + GetType().Name + "." + n); }
         }
     }
 }
