@@ -59,7 +59,13 @@ namespace UnityEngine
         }
 
         public static void SetAxis(string name, float value) => axes[name] = value;
-        public static void SetTouches(params Vector2[] screenPositions) => touches = screenPositions.Select(p => new Touch { position = p }).ToArray();
+        // Unity はタッチを左ボタンのクリックにも写す (Input.simulateMouseWithTouches)
+        public static void SetTouches(params Vector2[] screenPositions)
+        {
+            touches = screenPositions.Select(p => new Touch { position = p }).ToArray();
+            if (touches.Length > 0) MousePosition = new Vector3(touches[0].position.x, touches[0].position.y, 0f);
+            SetMouseButton(0, touches.Length > 0);
+        }
 
         public static void Reset()
         {
