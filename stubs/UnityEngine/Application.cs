@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Application, Screen, Resolution, RuntimePlatform and Time.
+// Stands in for the Unity engine: Application, Screen, Resolution and RuntimePlatform.
 namespace UnityEngine
 {
     public enum RuntimePlatform { WindowsPlayer, Android, IPhonePlayer }
@@ -25,10 +25,5 @@ namespace UnityEngine
 
         // 窓はないので大きさは 960 x 540 のまま
         public static void SetResolution(int width, int height, bool fullscreen) => fullScreen = fullscreen;
-    }
-
-    public static class Time
-    {
-        public static int frameCount => Engine.FrameCount;
     }
 }

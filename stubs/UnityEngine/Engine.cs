@@ -22,7 +22,6 @@ namespace UnityEngine
         public static TextWriter Out = Console.Out;
         public static RuntimePlatform Platform = RuntimePlatform.WindowsPlayer;
         public static Action<string> SceneBuilder;
-        public static int FrameCount { get; private set; }
         public static Vector3 MousePosition { get; set; }
         public static IEnumerable<GameObject> Objects => objs.ToArray();
 
@@ -83,14 +82,12 @@ namespace UnityEngine
             building = false;
             PlayerPrefs.prefs.Clear();
             Camera.cache = null;
-            FrameCount = 0;
         }
 
         public static void LoadFirst(string scene) => Load(scene);
 
         public static void Frame()
         {
-            FrameCount++;
             var list = comps.ToArray();
             foreach (var c in list)
                 if (c is MonoBehaviour m && m.Runs)

@@ -74,7 +74,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         internal static Camera cache;
-        public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
@@ -110,7 +109,6 @@ namespace UnityEngine
 
         public void CopyFrom(Camera other)
         {
-            orthographic = other.orthographic;
             orthographicSize = other.orthographicSize;
             depth = other.depth;
             cullingMask = other.cullingMask;

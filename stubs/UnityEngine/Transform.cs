@@ -46,8 +46,6 @@ namespace UnityEngine
 
         public Transform root => par == null ? this : par.root;
 
-        public void SetParent(Transform p) => SetParent(p, true);
-
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 wp = position, s = lossyScale;

@@ -29,16 +29,20 @@ public class SelectCircleCtrl : MonoBehaviour
     }
 
     // 0:決定(Enter、0ボタン) 1:Shift、1ボタン
+    static KeyCode[][] sck = {
+        new KeyCode[] { KeyCode.Return, KeyCode.Joystick1Button0 },
+        new KeyCode[] { KeyCode.LeftShift, KeyCode.RightShift, KeyCode.Joystick1Button1 } };
+
     public static bool GetSelectCircleDown(int n)
     {
-        if (n == 0) return Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.Joystick1Button0);
-        return Input.GetKeyDown(KeyCode.LeftShift) || Input.GetKeyDown(KeyCode.RightShift) || Input.GetKeyDown(KeyCode.Joystick1Button1);
+        foreach (KeyCode k in sck[n]) if (Input.GetKeyDown(k)) return true;
+        return false;
     }
 
     public static bool GetSelectCircle(int n)
     {
-        if (n == 0) return Input.GetKey(KeyCode.Return) || Input.GetKey(KeyCode.Joystick1Button0);
-        return Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift) || Input.GetKey(KeyCode.Joystick1Button1);
+        foreach (KeyCode k in sck[n]) if (Input.GetKey(k)) return true;
+        return false;
     }
 
     public static Vector2 SelectCirclePosition()
