@@ -71,10 +71,13 @@ public class JobTests
 	[InlineData("r,e,r,e,r,e,r,e,r,e", "modesel 大会選択")] // cup
 	[InlineData("r,e,r,r,e,r,e,r,e,r,e", "coursesel コース選択")] // versus
 	[InlineData("r,e,l,l,e,e,e,r,e,r,e,e,e", "missionsel ミッション選択")] // mission
-	public void PauseAndQuit(string path, string menu)
+	[InlineData("r,e,r,r,e,r,e,r,e,r", "coursesel コース選択", 4)] // free run (set as ModeSel's item 4 sets it, on the course menu)
+	public void PauseAndQuit(string path, string menu, int gamem = -1)
 	{
 		using var g = new Game();
-		g.ToMenu().Do(path + ",wait 300,press Return,wait 2");
+		g.ToMenu().Do(path);
+		if (gamem >= 0) { Game_FinishJudge.gamem = gamem; Game_FinishJudge.runnerc = 1; g.Do("e"); }
+		g.Do("wait 300,press Return,wait 2");
 		int t = Game_FinishJudge.time;
 		g.Do("wait 60");
 		Assert.True(Game_FinishJudge.pausef && g.Obj("Pause").GetComponent<SpriteRenderer>().enabled);

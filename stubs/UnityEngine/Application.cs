@@ -1,13 +1,7 @@
-// Stands in for the Unity engine: Application, Screen, Resolution and RuntimePlatform.
+// Stands in for the Unity engine: Application, Screen and RuntimePlatform.
 namespace UnityEngine
 {
     public enum RuntimePlatform { WindowsPlayer, Android, IPhonePlayer }
-
-    public struct Resolution
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-    }
 
     public static class Application
     {
@@ -21,7 +15,6 @@ namespace UnityEngine
         public static int width => 960;
         public static int height => 540;
         public static bool fullScreen { get; set; }
-        public static Resolution[] resolutions => new[] { new Resolution { width = 960, height = 540 } };
 
         // 窓はないので大きさは 960 x 540 のまま
         public static void SetResolution(int width, int height, bool fullscreen) => fullScreen = fullscreen;

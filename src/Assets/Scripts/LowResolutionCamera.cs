@@ -12,7 +12,7 @@ public class LowResolutionCamera : MonoBehaviour {
 
 
     void Start() {
-        width = (int) (((float) height / Screen.resolutions[0].height) * Screen.resolutions[0].width);
+        width = (int) (((float) height / Screen.height) * Screen.width);
 
         renderTexture = new RenderTexture(width, height, 24);
         renderTexture.useMipMap = false;

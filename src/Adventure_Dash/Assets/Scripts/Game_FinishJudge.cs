@@ -407,6 +407,7 @@ public class Game_FinishJudge : MonoBehaviour
 			case 1:
 			case 2:
 			case 3:
+			case 4:
 				ModeSel_ButtonCtrl.menun[0] = 5;
 				ModeSel_ButtonCtrl.menun[1] = 0;
 				UnityEngine.SceneManagement.SceneManager.LoadScene("coursesel");
