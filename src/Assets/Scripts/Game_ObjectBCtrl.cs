@@ -179,7 +179,7 @@ public class Game_ObjectBCtrl : MonoBehaviour
     private void Barrier()
     {
         int chk;//チェック用
-        int act = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetABarrier();
+        int act = rupOB.ruList[(int)oba[0]].GetABarrier();
         if(act <= 0 && obt >= 5)//バリア量が0かつ出現から5フレ以上経過
         {
             destroyf = true;
@@ -193,9 +193,9 @@ public class Game_ObjectBCtrl : MonoBehaviour
                 obSR[chk].sprite = Chr[0];
             }
         }
-        obx_w = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPosWorld().x;
-        oby_w = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPosWorld().y;
-        obz_w = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPosWorld().z;
+        obx_w = rupOB.ruList[(int)oba[0]].GetPosWorld().x;
+        oby_w = rupOB.ruList[(int)oba[0]].GetPosWorld().y;
+        obz_w = rupOB.ruList[(int)oba[0]].GetPosWorld().z;
         obTR.position = new Vector3(obx_w, oby_w, obz_w);//位置を手動入力
         if(act <= 60)//残りが1秒以下なら
         {
@@ -218,7 +218,7 @@ public class Game_ObjectBCtrl : MonoBehaviour
     private void Magnet()
     {
         int chk;//チェック用
-        int act = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetAMagnet();
+        int act = rupOB.ruList[(int)oba[0]].GetAMagnet();
         if(act <= 0 && obt >= 5)//時間が0で出現から5フレ以上経過
         {
             destroyf = true;
@@ -232,9 +232,9 @@ public class Game_ObjectBCtrl : MonoBehaviour
                 obSR[chk].sprite = Chr[0];
             }
         }
-        obx_w = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPosWorld().x;
-        oby_w = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPosWorld().y;
-        obz_w = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPosWorld().z;
+        obx_w = rupOB.ruList[(int)oba[0]].GetPosWorld().x;
+        oby_w = rupOB.ruList[(int)oba[0]].GetPosWorld().y;
+        obz_w = rupOB.ruList[(int)oba[0]].GetPosWorld().z;
         obTR.position = new Vector3(obx_w, oby_w, obz_w);//位置を手動入力
         if(act <= 60)//残りが1秒以下なら
         {
@@ -261,9 +261,9 @@ public class Game_ObjectBCtrl : MonoBehaviour
             destroyf = true;//消滅フラグを立てる
             return;
         }
-        obx_w = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPosWorld().x;
-        oby_w = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPosWorld().y;
-        obz_w = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPosWorld().z;
+        obx_w = rupOB.ruList[(int)oba[0]].GetPosWorld().x;
+        oby_w = rupOB.ruList[(int)oba[0]].GetPosWorld().y;
+        obz_w = rupOB.ruList[(int)oba[0]].GetPosWorld().z;
         obTR.position = new Vector3(obx_w, oby_w, obz_w);//位置を手動入力
         if(oba[1] == 0)
         {
@@ -288,15 +288,15 @@ public class Game_ObjectBCtrl : MonoBehaviour
         }
         if(obt < 0.75f * 60)
         {
-            obx = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPos().x;//位置を手動入力
-            oby = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPos().y + (0.75f * 60 - 1 - obt) * 0.01f;
-            obz = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPos().z;
+            obx = rupOB.ruList[(int)oba[0]].GetPos().x;//位置を手動入力
+            oby = rupOB.ruList[(int)oba[0]].GetPos().y + (0.75f * 60 - 1 - obt) * 0.01f;
+            obz = rupOB.ruList[(int)oba[0]].GetPos().z;
         }
         else
         {
-            obx = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPos().x;//位置を手動入力
-            oby = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPos().y + (obt - 0.75f * 60) * 0.01f;
-            obz = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPos().z;
+            obx = rupOB.ruList[(int)oba[0]].GetPos().x;//位置を手動入力
+            oby = rupOB.ruList[(int)oba[0]].GetPos().y + (obt - 0.75f * 60) * 0.01f;
+            obz = rupOB.ruList[(int)oba[0]].GetPos().z;
         }
 
         InWorldPos(obx, oby, obz);//座標変換
@@ -331,30 +331,30 @@ public class Game_ObjectBCtrl : MonoBehaviour
             chk;//チェック用
         if(oba[1] == 0)
         {
-            act = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetDRobotG();//ここから空白ライフの取得
+            act = rupOB.ruList[(int)oba[0]].GetDRobotG();//ここから空白ライフの取得
         }
         else if(oba[1] == 1)
         {
-            act = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetDRobotR();
+            act = rupOB.ruList[(int)oba[0]].GetDRobotR();
         }
         else
         {
-            act = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetDRobotB();
+            act = rupOB.ruList[(int)oba[0]].GetDRobotB();
         }
         if(act <= 0 && obt >= 5)//ライフが0かつ出現から5フレ以上経過
         {
             destroyf = true;
             return;
         }
-        obx = Mathf.Cos(obt * 6 % 360 * Mathf.PI / 180) * 0.16f + ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPos().x;//位置を手動入力
-        oby = ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPos().y;
-        if(Mathf.FloorToInt(((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPos().z) == Game_StageInit.roadc - 1)//直線道で要素数が少なくなる部分の分岐
+        obx = Mathf.Cos(obt * 6 % 360 * Mathf.PI / 180) * 0.16f + rupOB.ruList[(int)oba[0]].GetPos().x;//位置を手動入力
+        oby = rupOB.ruList[(int)oba[0]].GetPos().y;
+        if(Mathf.FloorToInt(rupOB.ruList[(int)oba[0]].GetPos().z) == Game_StageInit.roadc - 1)//直線道で要素数が少なくなる部分の分岐
         {
-            obz = Mathf.Sin(obt * 6 % 360 * Mathf.PI / 180) * 0.16f / 6.4f / Game_StageInit.roadlastdiv + ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPos().z;
+            obz = Mathf.Sin(obt * 6 % 360 * Mathf.PI / 180) * 0.16f / 6.4f / Game_StageInit.roadlastdiv + rupOB.ruList[(int)oba[0]].GetPos().z;
         }
         else
         {
-            obz = Mathf.Sin(obt * 6 % 360 * Mathf.PI / 180) * 0.16f / 6.4f + ((Game_RunnerBorn)rupOB).ruList[(int)oba[0]].GetPos().z;
+            obz = Mathf.Sin(obt * 6 % 360 * Mathf.PI / 180) * 0.16f / 6.4f + rupOB.ruList[(int)oba[0]].GetPos().z;
         }
 
         if(obz >= Game_StageInit.roadc)//Curcleループ
@@ -506,7 +506,7 @@ public class Game_ObjectBCtrl : MonoBehaviour
             case 7://バリア act[0]:出現元Runner.番号
                 oba = new float[]{settei[3], 0, 0, 0, 0};
                 anit = new int[]{-1};
-                switch((int)Game_RunnerBorn.ruchara[(int)settei[3]])//バリアの参照キャラクターの色で指定
+                switch(Game_RunnerBorn.ruchara[(int)settei[3]])//バリアの参照キャラクターの色で指定
                 {
                     case 16://黄
                     case 24:
