@@ -81,7 +81,7 @@ public class Game_FinishJudge : MonoBehaviour
 		{
 			screenw = Screen.width;
 			screenh = Screen.height;
-			Screen.SetResolution(Mathf.RoundToInt(720f * (float)screenw / (float)screenh), 720, Screen.fullScreen);
+			Screen.SetResolution(Mathf.RoundToInt(720f * screenw / screenh), 720, Screen.fullScreen);
 		}
 		for (int i = 0; i < Mathf.Max(playerc, 1); i++)
 		{
@@ -536,7 +536,7 @@ public class Game_FinishJudge : MonoBehaviour
 			{
 				return;
 			}
-			timeSR[0].sprite = numlChr[Mathf.FloorToInt((float)(time % 6 * 10) / 6f) % 10];
+			timeSR[0].sprite = numlChr[Mathf.FloorToInt((time % 6 * 10) / 6f) % 10];
 			timeSR[1].sprite = numlChr[time / 6 % 10];
 			timeSR[2].sprite = numlChr[time / 60 % 10];
 			timeSR[3].sprite = numlChr[time / 600 % 6];
@@ -548,7 +548,7 @@ public class Game_FinishJudge : MonoBehaviour
 			{
 				return;
 			}
-			btimeSR[0].sprite = numsChr[Mathf.FloorToInt((float)(SaveDataCtrl.btime[course] % 6 * 10) / 6f) % 10];
+			btimeSR[0].sprite = numsChr[Mathf.FloorToInt((SaveDataCtrl.btime[course] % 6 * 10) / 6f) % 10];
 			btimeSR[1].sprite = numsChr[SaveDataCtrl.btime[course] / 6 % 10];
 			btimeSR[2].sprite = numsChr[SaveDataCtrl.btime[course] / 60 % 10];
 			btimeSR[3].sprite = numsChr[SaveDataCtrl.btime[course] / 600 % 6];
@@ -560,7 +560,7 @@ public class Game_FinishJudge : MonoBehaviour
 			{
 				return;
 			}
-			blapSR[0].sprite = numsChr[Mathf.FloorToInt((float)(SaveDataCtrl.blap[course] % 6 * 10) / 6f) % 10];
+			blapSR[0].sprite = numsChr[Mathf.FloorToInt((SaveDataCtrl.blap[course] % 6 * 10) / 6f) % 10];
 			blapSR[1].sprite = numsChr[SaveDataCtrl.blap[course] / 6 % 10];
 			blapSR[2].sprite = numsChr[SaveDataCtrl.blap[course] / 60 % 10];
 			blapSR[3].sprite = numsChr[SaveDataCtrl.blap[course] / 600 % 6];
@@ -576,7 +576,7 @@ public class Game_FinishJudge : MonoBehaviour
 			{
 				return;
 			}
-			timeSR[0].sprite = numlChr[Mathf.FloorToInt((float)(ltime[2 - Game_RunnerBorn.rullap[0]] % 6 * 10) / 6f) % 10];
+			timeSR[0].sprite = numlChr[Mathf.FloorToInt((ltime[2 - Game_RunnerBorn.rullap[0]] % 6 * 10) / 6f) % 10];
 			timeSR[1].sprite = numlChr[ltime[2 - Game_RunnerBorn.rullap[0]] / 6 % 10];
 			timeSR[2].sprite = numlChr[ltime[2 - Game_RunnerBorn.rullap[0]] / 60 % 10];
 			timeSR[3].sprite = numlChr[ltime[2 - Game_RunnerBorn.rullap[0]] / 600 % 6];
