@@ -124,38 +124,38 @@ public class Game_FinishJudge : MonoBehaviour
 		{
 			for (int k = 0; k < 2; k++)
 			{
-				rankSR[0, k].gameObject.SetActive(value: false);
+				rankSR[0, k].gameObject.SetActive(false);
 			}
 			for (int k = 0; k < 12; k++)
 			{
-				rankiSR[k].gameObject.SetActive(value: false);
+				rankiSR[k].gameObject.SetActive(false);
 			}
 		}
 		if (gamem == 4)
 		{
-			lapSR[0].gameObject.SetActive(value: false);
-			GameObject.Find("Lap_0_NC").gameObject.SetActive(value: false);
+			lapSR[0].gameObject.SetActive(false);
+			GameObject.Find("Lap_0_NC").gameObject.SetActive(false);
 		}
 		if (gamem != 5 && playerc < 2)
 		{
 			for (int k = 0; k < 8; k++)
 			{
-				scoreSR[k].gameObject.SetActive(value: false);
+				scoreSR[k].gameObject.SetActive(false);
 			}
-			GameObject.Find("Score_NC").gameObject.SetActive(value: false);
-			GameObject.Find("StatusFade_Top").gameObject.SetActive(value: false);
+			GameObject.Find("Score_NC").gameObject.SetActive(false);
+			GameObject.Find("StatusFade_Top").gameObject.SetActive(false);
 		}
 		if (gamem != 3 && playerc < 2)
 		{
 			for (int k = 0; k < 5; k++)
 			{
-				btimeSR[k].gameObject.SetActive(value: false);
-				blapSR[k].gameObject.SetActive(value: false);
+				btimeSR[k].gameObject.SetActive(false);
+				blapSR[k].gameObject.SetActive(false);
 			}
 			for (int i = 0; i < 3; i++)
 			{
-				GameObject.Find("BTotal_NC_" + i).gameObject.SetActive(value: false);
-				GameObject.Find("BLap_NC_" + i).gameObject.SetActive(value: false);
+				GameObject.Find("BTotal_NC_" + i).gameObject.SetActive(false);
+				GameObject.Find("BLap_NC_" + i).gameObject.SetActive(false);
 			}
 		}
 		if (gamem == 5)
@@ -165,10 +165,10 @@ public class Game_FinishJudge : MonoBehaviour
 			{
 				for (int k = 0; k < 8; k++)
 				{
-					scoreSR[k].gameObject.SetActive(value: false);
+					scoreSR[k].gameObject.SetActive(false);
 				}
-				GameObject.Find("Score_NC").gameObject.SetActive(value: false);
-				GameObject.Find("StatusFade_Top").gameObject.SetActive(value: false);
+				GameObject.Find("Score_NC").gameObject.SetActive(false);
+				GameObject.Find("StatusFade_Top").gameObject.SetActive(false);
 			}
 			time = mistimel;
 			ltime = new int[5];
