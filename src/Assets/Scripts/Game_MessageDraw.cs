@@ -12,7 +12,7 @@ public class Game_MessageDraw : MonoBehaviour
 	private void Start()
 	{
 		messSR = GetComponent<SpriteRenderer>();
-		if (base.gameObject.name == "Message_1")
+		if (gameObject.name == "Message_1")
 		{
 			llapSR = GameObject.Find("Message_1_Lap").GetComponent<SpriteRenderer>();
 		}
