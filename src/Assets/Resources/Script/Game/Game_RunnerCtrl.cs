@@ -2645,8 +2645,7 @@ public class Game_RunnerCtrl : MonoBehaviour
 		
 		spr = Resources.LoadAll<Sprite>("Images/grunner/");
 		
-		a = Game_RunnerBorn.ruchara[ruid];
-		switch (a)
+		switch (Game_RunnerBorn.ruchara[ruid])
 		{
 			case 16:
 			case 24:
@@ -2683,8 +2682,7 @@ public class Game_RunnerCtrl : MonoBehaviour
 			break;
 		}
 
-		a = Game_RunnerBorn.ruchara[ruid];
-		switch (a)
+		switch (Game_RunnerBorn.ruchara[ruid])
 		{
 			case 9: case 12: case 15: case 16: case 20: case 21: case 22: case 23: case 24: case 30: case 31: case 32: case 35: case 36: case 37: case 41: case 43: case 44: case 45:
 			for (a = 0; a < 4; a++)
