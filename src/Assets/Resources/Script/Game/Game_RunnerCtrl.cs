@@ -1490,9 +1490,9 @@ public class Game_RunnerCtrl : MonoBehaviour
 			}
 			else
 			{
-				oapOB.ObjectABorn(13, false, rux, (0), ruz, 0, 0, 0, new float[]{ruid, -2});
-				oapOB.ObjectABorn(13, false, rux, (0), ruz, 0, 0, 0, new float[]{ruid, 0});
-				oapOB.ObjectABorn(13, false, rux, (0), ruz, 0, 0, 0, new float[]{ruid, 2});
+				oapOB.ObjectABorn(13, false, rux, 0, ruz, 0, 0, 0, new float[]{ruid, -2});
+				oapOB.ObjectABorn(13, false, rux, 0, ruz, 0, 0, 0, new float[]{ruid, 0});
+				oapOB.ObjectABorn(13, false, rux, 0, ruz, 0, 0, 0, new float[]{ruid, 2});
 			}
 			
 			Game_RunnerBorn.ruitem[ruid] = 0;
