@@ -2870,12 +2870,12 @@ public class Game_RunnerCtrl : MonoBehaviour
 			}
 		}
 		
-		pxd = 0 / (4f / 1);
+		pxd = 0;
 		pyd = 0.1f;
-		pzd = 0 / (4f / 1);
-		wd = 0.16f + 0 / (64 / 1);
-		hd = 0.2f + 0 / (64 / 1);
-		ld = 0.24f + 0 / (64 / 1);
+		pzd = 0;
+		wd = 0.16f;
+		hd = 0.2f;
+		ld = 0.24f;
 		
 		pxg = 0;
 		pyg = 0.1f;
