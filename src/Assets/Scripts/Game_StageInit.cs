@@ -46,7 +46,7 @@ public class Game_StageInit : MonoBehaviour {
 		for(i=0;i<Mathf.Max(Game_FinishJudge.playerc,1);i++){
 			GameObject.Find("backg_"+i).GetComponent<SpriteRenderer>().sprite=Array.Find(Resources.LoadAll<Sprite>("Images/gdistg/"),sprite=>sprite.name.Equals("distg_"+course));
 			GameObject.Find("BackColor_"+i).GetComponent<SpriteRenderer>().sprite=Array.Find(Resources.LoadAll<Sprite>("Images/gdistc/"),sprite=>sprite.name.Equals("distc_"+course));
-			GameObject.Find("BackFade_"+i).GetComponent<SpriteRenderer>().color=new Color((float)fademc,(float)fademc,(float)fademc,0.2f);
+			GameObject.Find("BackFade_"+i).GetComponent<SpriteRenderer>().color=new Color(fademc,fademc,fademc,0.2f);
 		}
 
 		if(Game_FinishJudge.gamem!=0||Game_FinishJudge.stage<=0){
