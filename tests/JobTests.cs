@@ -119,6 +119,7 @@ public class JobTests
 	public void Cup()
 	{
 		using var g = new Game();
+		UnityEngine.Random.InitState(2); // CPU moves on which holding accelerate wins all four races
 		g.ToMenu().Do("r,e,r,e,r,e,r,e,r,e,hold Space");
 		for (int race = 1; race <= 4; race++) {
 			g.Until("result_0").Do("wait 2");

@@ -69,7 +69,7 @@ public class Game_SpHitSp : MonoBehaviour
 					{
 						if ((_colrual[j][0].z - _colrual[i][0].z > -1 && _colrual[j][0].z - _colrual[i][0].z < 1)
 							||
-							(_colrual[j][0].z - _colrual[i][0].z > Game_StageInit.roadc - 1 && _colrual[j][0].z - _colrual[i][0].z < -(Game_StageInit.roadc - 1)) )
+							(_colrual[j][0].z - _colrual[i][0].z > Game_StageInit.roadc - 1 || _colrual[j][0].z - _colrual[i][0].z < -(Game_StageInit.roadc - 1)) )
 						{//Z空間の概算比較を超えたら
 							utr[i, j] = true;//当たり判定開始　
 						}
@@ -84,7 +84,7 @@ public class Game_SpHitSp : MonoBehaviour
 					{
 						if ((_coloal[j][0].z - _colrual[i][0].z > -1 && _coloal[j][0].z - _colrual[i][0].z < 1)
 							||
-							(_coloal[j][0].z - _colrual[i][0].z > Game_StageInit.roadc - 1 && _coloal[j][0].z - _colrual[i][0].z < -(Game_StageInit.roadc - 1)))
+							(_coloal[j][0].z - _colrual[i][0].z > Game_StageInit.roadc - 1 || _coloal[j][0].z - _colrual[i][0].z < -(Game_StageInit.roadc - 1)))
 						{//Z空間の概算比較を超えたら
 							utrO[i, j] = true;//当たり判定開始　
 						}
